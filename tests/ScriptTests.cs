@@ -5,14 +5,14 @@ using UnityEngine.InputSystem;
 using UnityEngine.UIElements;
 using Xunit;
 
-public class JobTests
+public class ScriptTests
 {
     readonly VisualElement bar;
     readonly GameObject playerObject = Make<movementsc>();
     readonly movementsc player;
     readonly Collider2D collider;
 
-    public JobTests()
+    public ScriptTests()
     {
         GameObject hud = new();
         hud.AddComponent<UIDocument>().visualTreeAsset = Path.Combine(AppContext.BaseDirectory, "HUD.uxml");
