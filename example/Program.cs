@@ -1,4 +1,4 @@
-// The start: does the engine's part for the scripts in src/. It builds the scene, sends Awake and
+// Does the engine's part for the scripts in src/. It builds the scene, sends Awake and
 // Start, then reads lines "x y frames" and runs that many 0.02 s frames with the move (x, y).
 using System;
 using System.Collections.Generic;
